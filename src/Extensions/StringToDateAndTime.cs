@@ -9,9 +9,9 @@ namespace galnevex.Services.Extensions
         /// Failure returns DateTime.MinValue, so callers cannot tell bad input from a real
         /// MinValue.
         /// </summary>
-        public static DateTime ToDateAndTime(this string valor, string formato = "yyyy-MM-ddTHH-mm")
+        public static DateTime ToDateAndTime(string valor, string formato = "yyyy-MM-ddTHH-mm")
         {
-            var convertedToDateTime = valor.ToDateAndTimeNullable(formato);
+            var convertedToDateTime = ToDateAndTimeNullable(valor, formato);
 
             if (!convertedToDateTime.HasValue)
                 return DateTime.MinValue;
@@ -23,9 +23,9 @@ namespace galnevex.Services.Extensions
         /// The default format separates hour and minute with a hyphen, not a colon; input must
         /// match it exactly.
         /// </summary>
-        public static DateTime? ToDateAndTimeNullable(this string valor, string formato = "yyyy-MM-ddTHH-mm")
+        public static DateTime? ToDateAndTimeNullable(string valor, string formato = "yyyy-MM-ddTHH-mm")
         {
-            // Works on a null string, since extension methods allow a null receiver.
+            // Works on a null string too.
             if (string.IsNullOrWhiteSpace(valor))
                 return null;
 
