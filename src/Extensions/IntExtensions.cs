@@ -42,8 +42,8 @@ namespace galnevex.Services.Extensions
         public static string ToStringPeriodoExtenso(this int periodo, bool intercalar = false)
         {
             // Trim drops the leading space when intercalar is false; when true this gives
-            // "Intercalar de  1.º período" with two spaces inside, which Trim does not remove.
-            return string.Format("{0} {1}.º {2}", intercalar ? "Intercalar de " : "", periodo, "período").Trim();
+            // "Intercalar de 1.º período".
+            return string.Format("{0} {1}.º {2}", intercalar ? "Intercalar de" : "", periodo, "período").Trim();
         }
     }
 }

@@ -59,9 +59,8 @@ namespace galnevex.Services.Extensions
 
             if (!string.IsNullOrEmpty(value))
             {
-                // A failed TryParse sets result to DateTime.MinValue, not cantConvertValue; the
-                // fallback applies only to null or empty input.
-                DateTime.TryParse(value, out result);
+                if (!DateTime.TryParse(value, out result))
+                    result = cantConvertValue;
             }
 
             return result;
@@ -88,9 +87,8 @@ namespace galnevex.Services.Extensions
 
             if (!string.IsNullOrEmpty(value))
             {
-                // Same trap as ToDatetime: a failed TryParse sets result to 0, so
-                // cantConvertResult survives only null or empty input.
-                int.TryParse(value, out result);
+                if (!int.TryParse(value, out result))
+                    result = cantConvertResult;
             }
 
             return result;
@@ -142,8 +140,11 @@ namespace galnevex.Services.Extensions
                 return string.Empty;
             }
 
-            // A startIndex beyond the end makes this negative, so it is clamped to 0 and an empty
-            // string is returned. A negative startIndex is not handled and Substring throws.
+            // A startIndex beyond the end gives an empty string; a negative length is clamped to 0.
+            // A negative startIndex is not handled and Substring throws.
+            if (startIndex > value.Length)
+                return string.Empty;
+
             var lengthSafe = Math.Min(length, value.Length - startIndex);
             if (lengthSafe < 0)
                 lengthSafe = 0;
