@@ -69,9 +69,9 @@ namespace galnevex.Services.Blazor
             if (!string.IsNullOrWhiteSpace(path))
                 url = $"{url.TrimEnd('/')}/{path.TrimStart('/')}";
 
-            // Base64 can contain '+', '/' and '=', so the token is URL-encoded before being added
-            // as "tk".
-            var token = HttpUtility.UrlEncode(RequestObjectToBase64(parameter));
+            // Base64 can contain '+', '/' and '=': AddOrUpdateParameter URL-encodes the token once
+            // when it adds it as "tk".
+            var token = RequestObjectToBase64(parameter);
             // url must be absolute, or the Uri constructor throws.
             return new Uri(url)
                 .AddOrUpdateParameter("tk", token)
