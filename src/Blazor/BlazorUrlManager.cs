@@ -16,7 +16,7 @@ namespace galnevex.Services.Blazor
         private static string RequestObjectToBase64<T>(T obj)
         {
             var json = JsonConvert.SerializeObject(obj);
-            return System.Convert.ToBase64String(Encoding.UTF8.GetBytes(json));
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(json));
         }
 
         public static string BuildUrlManuaisAjuda(string url, int aplicacao, List<string> restricoesPublicoAlvo, string pesquisa = "")
@@ -47,7 +47,7 @@ namespace galnevex.Services.Blazor
         public static string BuildUrlNoticiasVerifica(string url, int aplicacao)
         {
             // No token here; aplicacao goes directly into the path.
-            return $"{GetUrlNoticias(url)}/{"temnovidades"}/{aplicacao}";
+            return $"{GetUrlNoticias(url)}/temnovidades/{aplicacao}";
         }
 
         private static string GetUrlNoticias(string url)
